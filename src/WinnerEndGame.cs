@@ -1,0 +1,54 @@
+using UnityEngine;
+using System.Collections;
+
+public class WinnerEndGame : MonoBehaviour 
+{
+	public Transform endspot; //The position I want my GameObject to move to
+	
+	//Sounds
+	public AudioSource hit;
+	public AudioSource slash;
+	public AudioSource laugh;
+	
+	private bool cutSceneOver = false;
+	
+	void Start()
+	{
+		wait(2f);
+	}
+		
+	void Update () 
+	{
+		while (!cutSceneOver)
+		{
+			float stepside = 0.00082f * Time.deltaTime;
+			// Height is not compared; only x and z must match endspot.
+			if(gameObject.transform.position.x == endspot.position.x)
+			{
+				if(gameObject.transform.position.z == endspot.position.z)
+				{
+					animation.Play("attack");
+					hit.Play();
+					slash.Play();
+					wait(1);
+					laugh.Play();
+					cutSceneOver = true;
+					continue;
+				}
+			}
+		 	// MoveTowards never overshoots, so position eventually equals endspot exactly, which
+		 	// the exact equality checks above rely on.
+		 	gameObject.transform.position = Vector3.MoveTowards(gameObject.transform.position, endspot.position, stepside);
+			animation.Play("run");
+		}
+
+	}
+	public IEnumerator wait (float seconds)
+	{
+		yield return StartCoroutine(Bleep(seconds));
+	}
+	IEnumerator Bleep (float secs)
+	{
+		yield return new WaitForSeconds(secs);
+	}
+}
