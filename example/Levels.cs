@@ -90,6 +90,14 @@ public static partial class Levels
 		return Host.MakePrefab(go);
 	}
 
+	// Fills each Texture2D field that is still empty with a placeholder named after it.
+	static void Textures(MonoBehaviour script)
+	{
+		foreach (var field in script.GetType().GetFields())
+			if (field.FieldType == typeof(Texture2D) && field.GetValue(script) == null)
+				field.SetValue(script, Art(field.Name));
+	}
+
 	static GUISkin Skin(string name)
 	{
 		return new GUISkin { name = name };

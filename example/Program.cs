@@ -103,6 +103,28 @@ public static class Commands
 				Host.InputString = line.Trim().Substring(5);
 				Host.Frame();
 				break;
+			case "host":
+				Host.RemoteHost(words[1], line.Trim().Substring(6 + words[1].Length));
+				Host.Frame();
+				break;
+			case "join":
+				Host.RemoteJoin();
+				Host.Frame();
+				break;
+			case "orbit":
+				Host.MouseButtons.Add(2);
+				Host.Axes["Mouse X"] = Number(words[1]);
+				Host.Axes["Mouse Y"] = Number(words[2]);
+				Host.Frame();
+				Host.MouseButtons.Remove(2);
+				break;
+			case "wheel":
+				Host.Axes["Mouse ScrollWheel"] = Number(words[1]);
+				Host.Frame();
+				break;
+			case "platform":
+				Application.platform = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), words[1]);
+				break;
 			case "screen":
 				foreach (ScreenItem item in Host.Drawn)
 					output.WriteLine(item.Kind + " " + item.Rect + " " + item.Text.Replace("\n", "\\n"));
@@ -116,8 +138,8 @@ public static class Commands
 		}
 	}
 
-	// Each active object whose name starts with the text, and where the enabled camera shows it
-	// (in GUI points).
+	// Each active object whose name starts with the text, and where the enabled camera shows the
+	// top of its box (in GUI points).
 	static void Objects(string prefix, TextWriter output)
 	{
 		Camera view = null;
@@ -131,7 +153,8 @@ public static class Commands
 			string where = "";
 			if (view != null)
 			{
-				Vector3 p = view.WorldToScreenPoint(go.transform.position);
+				Vector3 top = go.collider != null ? go.collider.transform.position + go.collider.center + new Vector3(0, go.collider.size.y / 2, 0) : go.transform.position;
+				Vector3 p = view.WorldToScreenPoint(top);
 				where = p.z > 0 ? string.Format(CultureInfo.InvariantCulture, " on screen {0:0} {1:0}", p.x, Screen.height - p.y) : " behind the camera";
 			}
 			output.WriteLine(go.name + " [" + go.tag + "] " + go.transform.position + where);

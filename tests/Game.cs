@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -12,12 +15,24 @@ using Xunit;
 /// </summary>
 static class Game
 {
+	static readonly List<(FieldInfo, object)> initial = new List<(FieldInfo, object)>();
+
+	// The scripts' static fields as they stand before any test runs.
+	[ModuleInitializer]
+	internal static void Snapshot()
+	{
+		foreach (Type type in typeof(HUD).Assembly.GetTypes())
+			foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				if (!field.IsLiteral && !field.IsInitOnly && !type.ContainsGenericParameters)
+					initial.Add((field, field.GetValue(null) is Array a ? a.Clone() : field.GetValue(null)));
+	}
+
 	// A fresh start: the scripts' static fields back at their first values, the engine reset and
 	// MenuScreen loaded.
 	public static void Start()
 	{
-		foreach (Type type in typeof(HUD).Assembly.GetTypes())
-			type.TypeInitializer?.Invoke(null, null);
+		foreach (var (field, value) in initial)
+			field.SetValue(null, value is Array a ? a.Clone() : value);
 		Levels.Start();
 	}
 

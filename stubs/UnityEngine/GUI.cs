@@ -26,6 +26,9 @@ namespace UnityEngine
 		{
 			Host.Drawn.Clear();
 			controlId = 0;
+			// A released button frees the control that took the mouse-down.
+			if (!Host.MouseButtons.Contains(0))
+				GUIUtility.hotControl = 0;
 			click = Host.MouseButtonsDown.Contains(0);
 			clickPoint = Event.current.mousePosition;
 			if (click)

@@ -168,10 +168,16 @@ namespace UnityEngine
 				}
 			}
 			touching = now;
+			// A trigger's first frame of contact gets both its enter and its stay message.
 			foreach (var (a, b, enter) in messages)
 			{
 				Contact(a, b, enter);
 				Contact(b, a, enter);
+				if (enter && (a.isTrigger || b.isTrigger))
+				{
+					Contact(a, b, false);
+					Contact(b, a, false);
+				}
 			}
 		}
 
