@@ -19,7 +19,7 @@ public static class Program
 			{
 				Commands.Run(line, Console.Out);
 			}
-			catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException)
+			catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException || e is System.Collections.Generic.KeyNotFoundException)
 			{
 				Console.WriteLine("? " + line);
 			}
@@ -120,6 +120,15 @@ public static class Commands
 				break;
 			case "wheel":
 				Host.Axes["Mouse ScrollWheel"] = Number(words[1]);
+				Host.Frame();
+				break;
+			case "remote":
+				string prefab = string.Join(" ", words, 1, words.Length - 4).Trim('"');
+				Host.RemoteInstantiate(Levels.Prefabs[prefab], new Vector3(Number(words[^3]), Number(words[^2]), Number(words[^1])));
+				Host.Frame();
+				break;
+			case "rpc":
+				Host.RemoteRpc(string.Join(" ", words, 1, words.Length - 2).Trim('"'), words[^1]);
 				Host.Frame();
 				break;
 			case "platform":

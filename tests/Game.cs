@@ -48,6 +48,28 @@ static class Game
 		get { return string.Join("\n", Host.Drawn.Select(item => item.Kind + " " + item.Text)); }
 	}
 
+	// Level1 as the server: Start Server in the lobby, then the opponent joins.
+	public static void Server()
+	{
+		Start();
+		Run("click 897 510", "join", "frames 1");
+	}
+
+	// Level1 as the client: the opponent hosts, Refresh Hosts, then its game's button.
+	public static void Client()
+	{
+		Start();
+		Run("host DR_Obtanix_140 Friday", "click 1057 510", "click 1008 220", "frames 1");
+	}
+
+	// Where the enabled camera shows a point, in GUI points, as "X Y".
+	public static string At(Vector3 world)
+	{
+		Camera view = Host.Objects.Last(go => go.activeInHierarchy && go.camera != null && go.camera.enabled).camera;
+		Vector3 p = view.WorldToScreenPoint(world);
+		return p.x + " " + (UnityEngine.Screen.height - p.y);
+	}
+
 	// The centre of the first drawn item that shows the text, as a click command.
 	public static string Click(string text)
 	{
