@@ -130,8 +130,9 @@ public static partial class Levels
 		AI ai = Add<AI>(placed);
 		ai.health = health[index];
 		ai.CHASE_DISTANCE = chase[index];
-		ai.weapon = Make(weapons[index], new Vector3(0, 0, 0.8f), placed.transform);
-		Box(ai.weapon, new Vector3(0.5f, 0.5f, 1), true);
+		// The weapon is held at the side, clear of the player's spear.
+		ai.weapon = Make(weapons[index], new Vector3(0.5f, 0, 0.8f), placed.transform);
+		Box(ai.weapon, new Vector3(0.3f, 0.5f, 1), true);
 		return placed;
 	}
 
@@ -148,8 +149,9 @@ public static partial class Levels
 
 	static void Torch(Vector3 position)
 	{
-		GameObject torch = Make("Torch", position);
-		Box(torch, new Vector3(1, 2, 1), true);
+		// 1.5 tall on the floor: its top stays under its block's, so Dig's ray and FindAt meet the block.
+		GameObject torch = Make("Torch", position + new Vector3(0, -0.25f, 0));
+		Box(torch, new Vector3(1, 1.5f, 1), true);
 		Body(torch, true);
 		LightSwitch lightSwitch = Add<LightSwitch>(torch);
 		lightSwitch.light = Make("Light", position + Vector3.up, torch.transform);

@@ -77,7 +77,7 @@ public class PlaceObject : MonoBehaviour {
 							}
 						
 							// This tells the client which object is being placed, and uses the GetRotation() and GetGridPosition() functions - based on where the player has the mouse currently over the grid
-							if(Network.isClient && !Grid.isPathOpen(Mathf.Abs((int)((pos.x) /2 - 0.25f)), ((int)((pos.z - 0.5f)/2))))
+							if(Network.isClient && !Grid.isPathOpen(Mathf.Abs((int)((pos.x) /2 - 24.25f)), ((int)((pos.z - 0.5f)/2))))
 							{
 								Network.Instantiate(placedObjects[HUD.toolbarInt - 1], pos, Quaternion.AngleAxis( rotation, Vector3.up), 0);
 								
