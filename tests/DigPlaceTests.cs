@@ -143,7 +143,7 @@ public class DigPlaceTests
 		Assert.False(Grid.grid[7, 12]);
 	}
 
-	// The torch stays dark under its block and lights once it is dug, its flame flickered about it.
+	// The torch stays dark under its block and lights once it is dug, its flame flickering about it.
 	[Fact]
 	public void TorchLightsOnceItsBlockIsDug()
 	{
@@ -156,7 +156,11 @@ public class DigPlaceTests
 		Assert.True(own.light.activeSelf && own.flame.activeSelf);
 		Assert.All(torches.Where(t => t != own), t => Assert.False(t.light.activeSelf || t.flame.activeSelf));
 		Game.Run("frames 12");
+		float intensity = own.flame.light.intensity;
+		Vector3 spot = own.flame.transform.position;
+		Game.Run("frames 12");
 		Assert.InRange(own.flame.light.intensity, 0.7f, 0.8f);
+		Assert.True(own.flame.light.intensity != intensity && own.flame.transform.position != spot);
 		Assert.True((own.flame.transform.position - own.transform.position).magnitude < 0.05f);
 	}
 }

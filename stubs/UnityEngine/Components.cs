@@ -86,7 +86,6 @@ namespace UnityEngine
 
 	public sealed class Renderer : Component
 	{
-		public bool enabled = true;
 		public Material material = new Material();
 
 		internal override Component Copy()
@@ -241,6 +240,5 @@ namespace UnityEngine
 		public GUIStyle box = new GUIStyle();
 		public GUIStyle label = new GUIStyle();
 		public GUIStyle button = new GUIStyle();
-		public GUIStyle textField = new GUIStyle();
 	}
 }

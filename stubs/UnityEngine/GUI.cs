@@ -149,7 +149,6 @@ namespace UnityEngine
 	public static class Input
 	{
 		public static Vector3 mousePosition { get { return Host.MousePosition; } }
-		public static string inputString { get { return Host.InputString; } }
 
 		public static bool GetKey(KeyCode key)
 		{
@@ -179,9 +178,8 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None, Backspace, Tab, Return, Escape, Space, LeftShift, RightShift, LeftControl, UpArrow, DownArrow, LeftArrow, RightArrow,
-		Alpha0, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
+		Escape,
 		A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-		F1, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12
+		F1
 	}
 }

@@ -228,16 +228,19 @@ namespace UnityEngine
 				routine.resumeAt = Time.time + w.seconds;
 		}
 
-		// Steps each coroutine whose wait is over; those of destroyed or inactive objects stop.
+		// Steps each coroutine whose wait is over; those of inactive objects wait, those of
+		// destroyed objects end.
 		static void StepRoutines()
 		{
 			foreach (Routine routine in routines.ToArray())
 			{
-				if (routine.owner.destroyed || !routine.owner.gameObject.activeInHierarchy)
+				if (routine.owner.destroyed)
 				{
 					routines.Remove(routine);
 					continue;
 				}
+				if (!routine.owner.gameObject.activeInHierarchy)
+					continue;
 				if (routine.wait is WaitForSeconds && Time.time < routine.resumeAt)
 					continue;
 				if (routine.wait is Coroutine inner && !inner.done)
@@ -283,7 +286,6 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime { get { return 1f / 60f; } }
-		public static float fixedDeltaTime { get { return 1f / 60f; } }
 		public static float time { get; internal set; }
 		public static float timeSinceLevelLoad { get; internal set; }
 		public static int frameCount { get; internal set; }
@@ -291,7 +293,7 @@ namespace UnityEngine
 
 	public enum RuntimePlatform
 	{
-		OSXEditor, OSXPlayer, WindowsPlayer, OSXWebPlayer, OSXDashboardPlayer, WindowsWebPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer
+		WindowsEditor, LinuxPlayer
 	}
 
 	public static class Application

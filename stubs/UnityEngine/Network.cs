@@ -8,7 +8,7 @@ namespace UnityEngine
 {
 	public enum RPCMode
 	{
-		Server, Others, OthersBuffered, All, AllBuffered
+		Others
 	}
 
 	public enum NetworkConnectionError
@@ -18,7 +18,7 @@ namespace UnityEngine
 
 	public enum MasterServerEvent
 	{
-		RegistrationFailedGameName, RegistrationFailedGameType, RegistrationFailedNoServer, RegistrationSucceeded, HostListReceived
+		RegistrationSucceeded
 	}
 
 	[AttributeUsage(AttributeTargets.Method)]
@@ -30,18 +30,13 @@ namespace UnityEngine
 	{
 		internal int id;
 
-		public static bool operator ==(NetworkViewID a, NetworkViewID b) { return a.id == b.id; }
-		public static bool operator !=(NetworkViewID a, NetworkViewID b) { return a.id != b.id; }
 		public override bool Equals(object other) { return other is NetworkViewID v && v.id == id; }
 		public override int GetHashCode() { return id; }
-		public override string ToString() { return "ViewID " + id; }
 	}
 
 	public struct NetworkPlayer
 	{
 		internal int index;
-
-		public override string ToString() { return index.ToString(); }
 	}
 
 	public sealed class HostData

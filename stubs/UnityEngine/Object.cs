@@ -55,11 +55,6 @@ namespace UnityEngine
 			return name;
 		}
 
-		public static Object Instantiate(Object original)
-		{
-			return Copy(original, null, null);
-		}
-
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
 			return Copy(original, position, rotation);
@@ -106,10 +101,6 @@ namespace UnityEngine
 		internal bool inScene;
 		public string tag = "Untagged";
 		public int layer;
-
-		public GameObject() : this("New Game Object")
-		{
-		}
 
 		public GameObject(string name)
 		{
@@ -290,7 +281,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get { return gameObject.transform; } }
-		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 		public Animation animation { get { return gameObject.animation; } }
 		public AudioSource audio { get { return gameObject.audio; } }
 		public Rigidbody rigidbody { get { return gameObject.rigidbody; } }
@@ -303,26 +293,6 @@ namespace UnityEngine
 		public T GetComponent<T>() where T : Component
 		{
 			return gameObject.GetComponent<T>();
-		}
-
-		public Component GetComponent(Type type)
-		{
-			return gameObject.GetComponent(type);
-		}
-
-		public Component GetComponent(string type)
-		{
-			return gameObject.GetComponent(type);
-		}
-
-		public T GetComponentInChildren<T>() where T : Component
-		{
-			return gameObject.GetComponentInChildren<T>();
-		}
-
-		public bool CompareTag(string value)
-		{
-			return gameObject.CompareTag(value);
 		}
 
 		// Engine components copy every field; scripts copy what Unity serializes.
@@ -400,25 +370,6 @@ namespace UnityEngine
 			}
 		}
 
-		public int childCount { get { return children.Count; } }
-
-		public Transform GetChild(int index)
-		{
-			return children[index];
-		}
-
-		public Vector3 localPosition
-		{
-			get { return localPositionValue; }
-			set { localPositionValue = value; }
-		}
-
-		public Quaternion localRotation
-		{
-			get { return localRotationValue; }
-			set { localRotationValue = value; }
-		}
-
 		public Vector3 position
 		{
 			get { return parentValue == null ? localPositionValue : parentValue.position + parentValue.rotation * localPositionValue; }
@@ -434,11 +385,9 @@ namespace UnityEngine
 		public Vector3 eulerAngles
 		{
 			get { return rotation.eulerAngles; }
-			set { rotation = Quaternion.Euler(value); }
 		}
 
 		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 
 		public void LookAt(Vector3 worldPosition)
@@ -446,11 +395,6 @@ namespace UnityEngine
 			Vector3 direction = worldPosition - position;
 			if (direction != Vector3.zero)
 				rotation = Quaternion.LookRotation(direction);
-		}
-
-		public void LookAt(Transform target)
-		{
-			LookAt(target.position);
 		}
 
 		// Moves along the transform's own axes.

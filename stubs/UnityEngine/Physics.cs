@@ -36,7 +36,6 @@ namespace UnityEngine
 		public Collider collider;
 
 		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
 	}
 
 	public static class Physics
