@@ -35,10 +35,6 @@ namespace UnityEngine
 				GUIUtility.keyboardControl = 0;
 		}
 
-		internal static void End()
-		{
-		}
-
 		static void Draw(string kind, Rect rect, string text)
 		{
 			Host.Drawn.Add(new ScreenItem { Kind = kind, Rect = rect, Text = text ?? "" });

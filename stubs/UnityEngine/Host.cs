@@ -75,7 +75,6 @@ namespace UnityEngine
 		public static GameObject MakePrefab(GameObject go)
 		{
 			objects.Remove(go);
-			go.inScene = false;
 			foreach (Transform child in go.transform.children)
 				MakePrefab(child.gameObject);
 			return go;
@@ -115,7 +114,6 @@ namespace UnityEngine
 			StepRoutines();
 			GUI.Begin();
 			Call(behaviours, "OnGUI");
-			GUI.End();
 
 			foreach (Object o in pendingDestroy.ToArray())
 				Object.DestroyImmediate(o);
@@ -257,11 +255,6 @@ namespace UnityEngine
 		public string Kind;
 		public Rect Rect;
 		public string Text;
-
-		public override string ToString()
-		{
-			return Kind + " " + Rect + " " + Text;
-		}
 	}
 
 	public class YieldInstruction

@@ -98,7 +98,6 @@ namespace UnityEngine
 	{
 		internal readonly List<Component> components = new List<Component>();
 		internal bool activeSelfValue = true;
-		internal bool inScene;
 		public string tag = "Untagged";
 		public int layer;
 
@@ -106,7 +105,6 @@ namespace UnityEngine
 		{
 			this.name = name;
 			AddComponent<Transform>();
-			inScene = true;
 			Host.objects.Add(this);
 		}
 
