@@ -6,7 +6,7 @@ using Xunit;
 
 public class RunnerTests : IDisposable
 {
-	const string Card = "click 897 601", Hit = "click 897 300";
+	const string Card = "click 897 601", Hit = "click 807 300";
 	static readonly TextWriter stderr = Console.Error;
 	StringWriter log;
 
@@ -68,7 +68,7 @@ public class RunnerTests : IDisposable
 		Assert.True(!CreateWorld.attacking && !Player.animation.IsPlaying("attack") && Count("sound: slash") == 1);
 	}
 
-	// Job 3: chest, barrel and bomb; the bear trap holds the player 3 s; each enemy weapon; breathing below 30.
+	// Job 3: chest, barrel and bomb; the bear trap holds the player 3 s; each enemy weapon; breathing below 30, again each second.
 	[Fact]
 	public void PickupsTrapsAndWeapons()
 	{
@@ -88,6 +88,8 @@ public class RunnerTests : IDisposable
 		Assert.True(Health == 41 && Count("sound: lowHealthBreathing") == 0);
 		Game.Run("remote CrudeBomb 48.5 0 25.5");
 		Assert.True(Health == 26 && Count("sound: lowHealthBreathing") == 1);
+		Game.Run("frames 60");
+		Assert.Equal(2, Count("sound: lowHealthBreathing"));
 		Assert.Equal(106.55f, Player.GetComponent<MainCharacter>().barRect.width, 1);
 	}
 
@@ -109,15 +111,15 @@ public class RunnerTests : IDisposable
 		Assert.True(!SwitchScript.strategyMode && HUD.canRez);
 	}
 
-	// Job 5: an opponent's enemy idles out of range, chases, attacks, dies to spear hits and pays once.
+	// Job 5: an opponent's enemy idles out of range, chases along the corridor, attacks, dies to spear hits and pays once.
 	[Fact]
 	public void OpponentEnemyFightsAndDies()
 	{
 		Runner();
-		Game.Run("remote DemonPrefab 48.5 0 14.5", "remote AttackingSkeleton 48.5 0 28.5");
+		Game.Run("mouse 807 601", "remote DemonPrefab 48.5 0 14.5", "remote AttackingSkeleton 44.5 0 24.5");
 		GameObject demon = GameObject.Find("DemonPrefab(Clone)"), e = GameObject.Find("AttackingSkeleton(Clone)");
 		AI ai = e.GetComponent<AI>();
-		Assert.True(demon.animation.IsPlaying("idle") && e.animation.IsPlaying("run") && e.transform.position.z < 28.5f);
+		Assert.True(demon.animation.IsPlaying("idle") && e.animation.IsPlaying("run") && e.transform.position.x > 44.5f);
 		Game.Run("frames 60");
 		Assert.True(e.animation.IsPlaying("attack") && ai.weapon.collider.enabled && Health == 96);
 		Game.Run(Hit);

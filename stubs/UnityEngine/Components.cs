@@ -58,13 +58,19 @@ namespace UnityEngine
 		}
 	}
 
+	// Each sound is 1 s long, as the clips are.
 	public sealed class AudioSource : Behaviour
 	{
-		public bool isPlaying { get; private set; }
+		float startedAt = float.NegativeInfinity;
+
+		public bool isPlaying
+		{
+			get { return Time.time - startedAt < 1f; }
+		}
 
 		public void Play()
 		{
-			isPlaying = true;
+			startedAt = Time.time;
 			Debug.Log("sound: " + name);
 		}
 	}
@@ -106,7 +112,7 @@ namespace UnityEngine
 		public Vector3 angularVelocity;
 	}
 
-	// An axis-aligned box around the object's position.
+	// A box around the object's position, turned with it.
 	public class Collider : Component
 	{
 		public bool enabled = true;
@@ -125,8 +131,20 @@ namespace UnityEngine
 			}
 		}
 
-		internal Vector3 min { get { return transform.position + center - size * 0.5f; } }
-		internal Vector3 max { get { return transform.position + center + size * 0.5f; } }
+		internal Vector3 min { get { return Bound(-1); } }
+		internal Vector3 max { get { return Bound(1); } }
+
+		// A corner of the box that holds the box turned with its object; an unturned box as it is.
+		Vector3 Bound(float sign)
+		{
+			Quaternion r = transform.rotation;
+			Vector3 half = size * 0.5f;
+			if (r == Quaternion.identity)
+				return transform.position + center + half * sign;
+			Vector3 x = r * new Vector3(half.x, 0, 0), y = r * new Vector3(0, half.y, 0), z = r * new Vector3(0, 0, half.z);
+			Vector3 extent = new Vector3(Mathf.Abs(x.x) + Mathf.Abs(y.x) + Mathf.Abs(z.x), Mathf.Abs(x.y) + Mathf.Abs(y.y) + Mathf.Abs(z.y), Mathf.Abs(x.z) + Mathf.Abs(y.z) + Mathf.Abs(z.z));
+			return transform.position + r * center + extent * sign;
+		}
 	}
 
 	public sealed class BoxCollider : Collider

@@ -1,4 +1,5 @@
-// Part of a stand-in for the Unity engine: physics queries and contacts over axis-aligned boxes.
+// Part of a stand-in for the Unity engine: physics queries and contacts over axis-aligned boxes,
+// each the box that holds a collider turned with its object.
 // Nothing moves by physics; contacts only send their messages.
 using System;
 using System.Collections.Generic;
