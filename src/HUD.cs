@@ -596,12 +596,12 @@ public class HUD : MonoBehaviour {
 				GUI.DrawTexture(new Rect(Screen.height/12+30, Screen.height*4/12, Screen.width/5, Screen.height/3), powerupsTopBack);
 				indexSelected = GUI.SelectionGrid(new Rect(Screen.height/12+55, Screen.height*4/12+15, Screen.width/5 - 50, Screen.height/3 - 30), indexSelected, powerupIcons, 1);
 			
-				if (GUI.Button (botLeftButtonBig, "R") || GUI.Button (new Rect(Screen.width*47/100, Screen.height-(Screen.height*57/200), Screen.width*9/50, Screen.height*6/25), powerupsFront))
+				if (GUI.Button (botLeftButtonBig, "R") || Input.GetKeyDown(KeyCode.R) || GUI.Button (new Rect(Screen.width*47/100, Screen.height-(Screen.height*57/200), Screen.width*9/50, Screen.height*6/25), powerupsFront))
 				{
 					powerupsSelected = false;
 				}
 			}
-			else if (GUI.Button (botLeftButton, "R") || GUI.Button (new Rect(Screen.width*47/100, Screen.height-(Screen.height*57/200), Screen.width*9/50, Screen.height*6/25), powerupsFront))
+			else if (GUI.Button (botLeftButton, "R") || Input.GetKeyDown(KeyCode.R) || GUI.Button (new Rect(Screen.width*47/100, Screen.height-(Screen.height*57/200), Screen.width*9/50, Screen.height*6/25), powerupsFront))
 			{
 				shovelSelected = false;
 				enemiesSelected = false;

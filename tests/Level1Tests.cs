@@ -40,7 +40,7 @@ public class Level1Tests
 		}
 	}
 
-	// E, T and R open their category alone and close it again (R failed before the mend)
+	// E, T and R open their category alone and close it again
 	[Fact]
 	public void Keys()
 	{

@@ -12,6 +12,7 @@ namespace UnityEngine
 		public static int depth;
 		static int controlId;
 		static bool click;
+		static bool layout;
 		static Vector2 clickPoint;
 
 		internal static void Reset()
@@ -22,14 +23,17 @@ namespace UnityEngine
 			GUIUtility.keyboardControl = 0;
 		}
 
-		internal static void Begin()
+		// Each frame has a layout pass, in which no control takes the click or the typing and
+		// nothing drawn is kept, then the pass that takes the input and draws.
+		internal static void Begin(bool layoutPass)
 		{
 			Host.Drawn.Clear();
 			controlId = 0;
+			layout = layoutPass;
 			// A released button frees the control that took the mouse-down.
 			if (!Host.MouseButtons.Contains(0))
 				GUIUtility.hotControl = 0;
-			click = Host.MouseButtonsDown.Contains(0);
+			click = !layout && Host.MouseButtonsDown.Contains(0);
 			clickPoint = Event.current.mousePosition;
 			if (click)
 				GUIUtility.keyboardControl = 0;
@@ -103,7 +107,7 @@ namespace UnityEngine
 		{
 			if (Take(position, out int id))
 				GUIUtility.keyboardControl = id;
-			if (GUIUtility.keyboardControl == id)
+			if (GUIUtility.keyboardControl == id && !layout)
 				text += Host.InputString;
 			if (text.Length > maxLength)
 				text = text.Substring(0, maxLength);

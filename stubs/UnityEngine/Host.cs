@@ -112,7 +112,9 @@ namespace UnityEngine
 			Physics.Step();
 			Call(behaviours, "Update");
 			StepRoutines();
-			GUI.Begin();
+			GUI.Begin(true);
+			Call(behaviours, "OnGUI");
+			GUI.Begin(false);
 			Call(behaviours, "OnGUI");
 
 			foreach (Object o in pendingDestroy.ToArray())
