@@ -135,6 +135,8 @@ public static class Commands
 				Application.platform = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), words[1]);
 				break;
 			case "screen":
+				output.WriteLine(string.Format(CultureInfo.InvariantCulture, "Screen {0}x{1} full screen {2} quality {3} volume {4:0.##}",
+					Screen.width, Screen.height, Screen.fullScreen, QualitySettings.GetQualityLevel(), AudioListener.volume));
 				foreach (ScreenItem item in Host.Drawn)
 					output.WriteLine(item.Kind + " " + item.Rect + " " + item.Text.Replace("\n", "\\n"));
 				break;
@@ -147,8 +149,8 @@ public static class Commands
 		}
 	}
 
-	// Each active object whose name starts with the text, and where the enabled camera shows the
-	// top of its box (in GUI points).
+	// Each active object whose name starts with the text, where the enabled camera shows the top
+	// of its box (in GUI points), and the clip it plays.
 	static void Objects(string prefix, TextWriter output)
 	{
 		Camera view = null;
@@ -166,6 +168,8 @@ public static class Commands
 				Vector3 p = view.WorldToScreenPoint(top);
 				where = p.z > 0 ? string.Format(CultureInfo.InvariantCulture, " on screen {0:0} {1:0}", p.x, Screen.height - p.y) : " behind the camera";
 			}
+			if (go.animation != null && go.animation.playingClip != null)
+				where += " playing " + go.animation.playingClip;
 			output.WriteLine(go.name + " [" + go.tag + "] " + go.transform.position + where);
 		}
 	}

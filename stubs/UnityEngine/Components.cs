@@ -50,6 +50,12 @@ namespace UnityEngine
 			get { return current != null && Time.time - startedAt < clips[current]; }
 		}
 
+		// The clip that is playing, or null: what the host shows.
+		public string playingClip
+		{
+			get { return isPlaying ? current : null; }
+		}
+
 		internal override Component Copy()
 		{
 			Animation copy = (Animation)base.Copy();
