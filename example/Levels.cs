@@ -61,20 +61,18 @@ public static partial class Levels
 		return Add<AudioSource>(Make(name, owner.transform.position, owner.transform));
 	}
 
-	static Animation Clips(GameObject go, params string[] names)
+	static void Clips(GameObject go, params string[] names)
 	{
 		Animation animation = Add<Animation>(go);
 		foreach (string clip in names)
 			animation.AddClip(clip);
-		return animation;
 	}
 
-	static Collider Box(GameObject go, Vector3 size, bool trigger = false)
+	static void Box(GameObject go, Vector3 size, bool trigger = false)
 	{
 		Collider box = Add<BoxCollider>(go);
 		box.size = size;
 		box.isTrigger = trigger;
-		return box;
 	}
 
 	static Rigidbody Body(GameObject go, bool kinematic)

@@ -130,11 +130,13 @@ public class DigPlaceTests
 	public void ClientDirtWallKeepsPathOpen()
 	{
 		Game.Client();
-		Game.Run("wheel -3", "frames 1");
-		for (int c = 0; c <= 24; c++)
-			Grid.grid[c, c <= 12 ? 12 : 14] = false;
-		Grid.grid[12, 13] = Grid.grid[12, 14] = false;
-		Game.Run("drag " + P(34.5f, 1, 24.5f) + " " + P(34.5f, 1, 26.5f), Game.Click("powerupsFront"), Row(2, 3));
+		// The corridor: row 14 from column 13 to the edge (with the camera panned to it), row 12
+		// from column 1 to 12, and column 12 up to row 14; then the pocket.
+		Game.Run("wheel -3", "frames 1", "hold A 80", "hold S 80");
+		Game.Run("drag " + P(22.5f, 1, 28.5f) + " " + P(0.5f, 1, 28.5f), "hold D 80", "hold W 80");
+		foreach (var (x1, z1, x2, z2) in new[] { (46.5f, 24.5f, 24.5f, 24.5f), (24.5f, 26.5f, 24.5f, 28.5f), (34.5f, 26.5f, 34.5f, 26.5f) })
+			Game.Run("drag " + P(x1, 1, z1) + " " + P(x2, 1, z2));
+		Game.Run(Game.Click("powerupsFront"), Row(2, 3));
 		Place(34.5f, 26.5f);
 		Assert.NotNull(Find("Dirt(Clone)", 34.5f, -1, 26.5f));
 		Assert.True(Grid.grid[7, 13]);

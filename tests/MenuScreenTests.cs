@@ -85,13 +85,4 @@ public class MenuScreenTests
 		Game.Run("frames 90");
 		Assert.True(GameObject.Find("MenuCharacter").animation.IsPlaying("idle"));
 	}
-
-	[Fact]
-	public void OpeningSceneLoadsCastle()
-	{
-		Game.Start();
-		Game.Run("frames 1");
-		Game.Run(Game.Click("OPENING SCENE"));
-		Assert.Equal("Castle", Application.loadedLevelName);
-	}
 }

@@ -5,22 +5,22 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	// Clips by name, each 1 s long unless the host gives another length.
+	// Clips by name, each 1 s long.
 	public sealed class Animation : Behaviour
 	{
-		Dictionary<string, float> clips = new Dictionary<string, float>();
+		HashSet<string> clips = new HashSet<string>();
 		string current;
 		float startedAt;
 
-		public void AddClip(string name, float length = 1f)
+		public void AddClip(string name)
 		{
-			clips[name] = length;
+			clips.Add(name);
 		}
 
 		// Starts the clip unless it is already playing.
 		public bool Play(string name)
 		{
-			if (!clips.ContainsKey(name))
+			if (!clips.Contains(name))
 				return false;
 			if (!IsPlaying(name))
 			{
@@ -47,7 +47,7 @@ namespace UnityEngine
 
 		public bool isPlaying
 		{
-			get { return current != null && Time.time - startedAt < clips[current]; }
+			get { return current != null && Time.time - startedAt < 1f; }
 		}
 
 		// The clip that is playing, or null: what the host shows.
@@ -59,7 +59,7 @@ namespace UnityEngine
 		internal override Component Copy()
 		{
 			Animation copy = (Animation)base.Copy();
-			copy.clips = new Dictionary<string, float>(clips);
+			copy.clips = new HashSet<string>(clips);
 			return copy;
 		}
 	}
@@ -260,7 +260,6 @@ namespace UnityEngine
 
 	public sealed class GUISkin : Object
 	{
-		public Font font;
 		public GUIStyle box = new GUIStyle();
 		public GUIStyle label = new GUIStyle();
 		public GUIStyle button = new GUIStyle();

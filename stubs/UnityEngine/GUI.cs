@@ -179,7 +179,7 @@ namespace UnityEngine
 	public enum KeyCode
 	{
 		Escape,
-		A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
+		A, D, E, Q, R, S, T, W,
 		F1
 	}
 }

@@ -56,7 +56,6 @@ namespace UnityEngine
 			Drawn.Clear();
 			Time.time = 0;
 			Time.timeSinceLevelLoad = 0;
-			Time.frameCount = 0;
 			Screen.width = 1152;
 			Screen.height = 720;
 			Screen.fullScreen = false;
@@ -124,7 +123,6 @@ namespace UnityEngine
 			MouseButtonsDown.Clear();
 			Axes.Clear();
 			InputString = "";
-			Time.frameCount++;
 			Time.time += Time.deltaTime;
 			Time.timeSinceLevelLoad += Time.deltaTime;
 			if (pendingLevel != null)
@@ -188,9 +186,7 @@ namespace UnityEngine
 				return;
 			try
 			{
-				object result = info.Invoke(target, info.GetParameters().Length == 0 ? null : args);
-				if (result is IEnumerator routine && target is MonoBehaviour owner)
-					StartCoroutine(owner, routine);
+				info.Invoke(target, info.GetParameters().Length == 0 ? null : args);
 			}
 			catch (TargetInvocationException e)
 			{
@@ -243,8 +239,6 @@ namespace UnityEngine
 					continue;
 				if (routine.wait is WaitForSeconds && Time.time < routine.resumeAt)
 					continue;
-				if (routine.wait is Coroutine inner && !inner.done)
-					continue;
 				Advance(routine);
 				if (routine.handle.done)
 					routines.Remove(routine);
@@ -283,7 +277,6 @@ namespace UnityEngine
 		public static float deltaTime { get { return 1f / 60f; } }
 		public static float time { get; internal set; }
 		public static float timeSinceLevelLoad { get; internal set; }
-		public static int frameCount { get; internal set; }
 	}
 
 	public enum RuntimePlatform

@@ -36,14 +36,12 @@ namespace UnityEngine
 
 	public struct NetworkPlayer
 	{
-		internal int index;
 	}
 
 	public sealed class HostData
 	{
 		public string gameType;
 		public string gameName;
-		public string comment;
 	}
 
 	public sealed class NetworkView : Behaviour
@@ -149,7 +147,7 @@ namespace UnityEngine
 		public static void RegisterHost(string gameTypeName, string gameName, string comment)
 		{
 			UnregisterHost();
-			own = new HostData { gameType = gameTypeName, gameName = gameName, comment = comment };
+			own = new HostData { gameType = gameTypeName, gameName = gameName };
 			listed.Add(own);
 			Host.Send("OnMasterServerEvent", MasterServerEvent.RegistrationSucceeded);
 		}
@@ -181,14 +179,14 @@ namespace UnityEngine
 		// The opponent hosts a game under the unique name on the master server.
 		public static void RemoteHost(string gameTypeName, string gameName)
 		{
-			MasterServer.listed.Add(new HostData { gameType = gameTypeName, gameName = gameName, comment = "" });
+			MasterServer.listed.Add(new HostData { gameType = gameTypeName, gameName = gameName });
 		}
 
 		// The opponent connects to the game this side hosts.
 		public static void RemoteJoin()
 		{
 			if (Network.isServer)
-				Network.players.Add(new NetworkPlayer { index = Network.players.Count + 1 });
+				Network.players.Add(new NetworkPlayer());
 		}
 
 		// An object that the opponent Network.Instantiates arrives: this side does not own it.

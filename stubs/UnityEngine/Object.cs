@@ -50,11 +50,6 @@ namespace UnityEngine
 			return base.GetHashCode();
 		}
 
-		public override string ToString()
-		{
-			return name;
-		}
-
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
 			return Copy(original, position, rotation);
@@ -332,7 +327,7 @@ namespace UnityEngine
 			MonoBehaviour copy = (MonoBehaviour)GameObject.Create(GetType());
 			for (Type type = GetType(); type != typeof(MonoBehaviour); type = type.BaseType)
 				foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (field.IsPublic || field.IsDefined(typeof(SerializeField), false))
+					if (field.IsPublic)
 						field.SetValue(copy, field.GetValue(this));
 			copy.enabled = enabled;
 			return copy;
@@ -417,11 +412,6 @@ namespace UnityEngine
 		{
 			throw new InvalidOperationException("a transform is copied with its object");
 		}
-	}
-
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class SerializeField : Attribute
-	{
 	}
 
 	[AttributeUsage(AttributeTargets.Class)]
