@@ -25,7 +25,7 @@ public class MyQuaternion : MonoBehaviour {
 	/// </summary>
 	public void ToAngleAxis(out float angle, out Vector3 axis)
 	{
-		angle = Mathf.Acos(w) * 2;
+		angle = Mathf.Acos(w) * 2 * Mathf.Rad2Deg;
 		
 		axis.x = x / Mathf.Sin(angle * Mathf.Deg2Rad / 2);
 		axis.y = y / Mathf.Sin(angle * Mathf.Deg2Rad / 2);
@@ -54,11 +54,11 @@ public class MyQuaternion : MonoBehaviour {
 	public void setLookRotation(Vector3 view, Vector3 up)
 	{
 		Vector3 vector = Vector3.Cross(up, view);
-		w = Mathf.Sqrt(1.0f + vector.x + up.y + view.z);
+		w = Mathf.Sqrt(1.0f + vector.x + up.y + view.z) * 0.5f;
 		float num = 1.0f / (4.0f * w);
 		x = (up.z - view.y) * num;
 		y = (view.x - vector.z) * num;
-		z = (vector.z - up.x) * num;
+		z = (vector.y - up.x) * num;
 	}
 	
 	public void setLookRotation(Vector3 view)
@@ -159,11 +159,11 @@ public class MyQuaternion : MonoBehaviour {
 	{
 		Vector3 vector = Vector3.Cross(upwards, forward);
 		MyQuaternion quaternion = new MyQuaternion(0, 0, 0, 0);
-		quaternion.w = Mathf.Sqrt(1.0f + vector.x + upwards.y + forward.z);
+		quaternion.w = Mathf.Sqrt(1.0f + vector.x + upwards.y + forward.z) * 0.5f;
 		float num = 1.0f / (4.0f * quaternion.w);
 		quaternion.x = (upwards.z - forward.y) * num;
 		quaternion.y = (forward.x - vector.z) * num;
-		quaternion.z = (vector.z - upwards.x) * num;
+		quaternion.z = (vector.y - upwards.x) * num;
 		return quaternion;
 	}
 	

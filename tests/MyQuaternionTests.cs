@@ -15,6 +15,9 @@ public class MyQuaternionTests
 		Near(Quaternion.Euler(0, 90, 0), MyQuaternion.Euler(0, 90, 0));
 		Near(Quaternion.Euler(0, 0, 90), MyQuaternion.Euler(0, 0, 90));
 		Near(Quaternion.AngleAxis(60, Vector3.up), MyQuaternion.AngleAxis(60, Vector3.up));
+		MyQuaternion.AngleAxis(60, Vector3.up).ToAngleAxis(out float angle, out Vector3 axis);
+		Assert.Equal(60, angle, 3);
+		Assert.True(Vector3.Distance(Vector3.up, axis) < 1e-4f);
 		// the code applies X, then Y, then Z (Unity: Z, X, Y)
 		MyQuaternion m = MyQuaternion.Euler(30, 40, 50);
 		Quaternion q = Quaternion.AngleAxis(50, Vector3.forward) * Quaternion.AngleAxis(40, Vector3.up) * Quaternion.AngleAxis(30, Vector3.right);
@@ -52,5 +55,10 @@ public class MyQuaternionTests
 		m = MyQuaternion.LookRotation(Vector3.forward);
 		m.Normalize();
 		Near(Quaternion.identity, m);
+		Vector3 diagonal = new Vector3(1, 0, 1).normalized;
+		Near(Quaternion.LookRotation(Vector3.right), MyQuaternion.LookRotation(Vector3.right));
+		Near(Quaternion.LookRotation(diagonal), MyQuaternion.LookRotation(diagonal));
+		m.setLookRotation(diagonal);
+		Near(Quaternion.LookRotation(diagonal), m);
 	}
 }
