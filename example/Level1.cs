@@ -24,10 +24,11 @@ public static partial class Levels
 		Add<AudioListener>(strategyCam);
 		Add<MouseOrbit>(strategyCam).targetPosition = new Vector3(24, 0, 24);
 
-		// The goal at the end cell of each copy, and a torch standing in a floor cell of each.
+		// The goal at the end cell of each copy; a torch under a block of the right copy (dark until
+		// dug), and one in an open cell beside the client's spawn (lit and flickering from the start).
 		Box(Make("Goal", new Vector3(0.5f, 0, 24.5f)), new Vector3(2, 2, 2), true);
 		Box(Make("Goal", new Vector3(-38.16f, 0, 24.5f)), new Vector3(2, 2, 2), true);
-		Torch(new Vector3(-80.16f, 0, 24.5f));
+		Torch(new Vector3(-86.16f, 0, 22.5f));
 		Torch(new Vector3(42.5f, 0, 24.5f));
 
 		CreateWorld world = Add<CreateWorld>(Make("CreateWorld", Vector3.zero));
@@ -149,7 +150,7 @@ public static partial class Levels
 
 	static void Torch(Vector3 position)
 	{
-		// 1.5 tall on the floor: its top stays under its block's, so Dig's ray and FindAt meet the block.
+		// 1.5 tall on the floor: under a block its top stays below the block's, so Dig's ray and FindAt meet the block.
 		GameObject torch = Make("Torch", position + new Vector3(0, -0.25f, 0));
 		Box(torch, new Vector3(1, 1.5f, 1), true);
 		Body(torch, true);

@@ -145,24 +145,23 @@ public class DigPlaceTests
 		Assert.False(Grid.grid[7, 12]);
 	}
 
-	// The torch stays dark under its block and lights once it is dug, its flame flickering about it.
+	// The torch under a block stays dark and lights once it is dug, its flicker ended when it went dark; the open torch's flame flickers about it.
 	[Fact]
 	public void TorchLightsOnceItsBlockIsDug()
 	{
 		Game.Client();
 		Game.Run("wheel -3", "frames 2");
 		LightSwitch[] torches = Host.Objects.Where(o => o.name == "Torch").Select(o => o.GetComponent<LightSwitch>()).ToArray();
-		LightSwitch own = torches.Single(t => t.transform.position.x > 0);
-		Assert.All(torches, t => Assert.False(t.light.activeSelf || t.flame.activeSelf));
+		LightSwitch covered = torches.Single(t => t.transform.position.x > 0), open = torches.Single(t => t != covered);
+		Assert.False(covered.light.activeSelf || covered.flame.activeSelf);
+		Assert.True(open.light.activeSelf && open.flame.activeSelf);
 		Game.Run("click " + P(42.5f, 1, 24.5f), "frames 2");
-		Assert.True(own.light.activeSelf && own.flame.activeSelf);
-		Assert.All(torches.Where(t => t != own), t => Assert.False(t.light.activeSelf || t.flame.activeSelf));
+		Assert.True(covered.light.activeSelf && covered.flame.activeSelf);
+		float intensity = open.flame.light.intensity, dug = covered.flame.light.intensity;
+		Vector3 spot = open.flame.transform.position;
 		Game.Run("frames 12");
-		float intensity = own.flame.light.intensity;
-		Vector3 spot = own.flame.transform.position;
-		Game.Run("frames 12");
-		Assert.InRange(own.flame.light.intensity, 0.7f, 0.8f);
-		Assert.True(own.flame.light.intensity != intensity && own.flame.transform.position != spot);
-		Assert.True((own.flame.transform.position - own.transform.position).magnitude < 0.05f);
+		Assert.InRange(open.flame.light.intensity, 0.7f, 0.8f);
+		Assert.True(open.flame.light.intensity != intensity && open.flame.transform.position != spot && covered.flame.light.intensity == dug);
+		Assert.True((open.flame.transform.position - open.transform.position).magnitude < 0.05f);
 	}
 }

@@ -224,19 +224,16 @@ namespace UnityEngine
 				routine.resumeAt = Time.time + w.seconds;
 		}
 
-		// Steps each coroutine whose wait is over; those of inactive objects wait, those of
-		// destroyed objects end.
+		// Steps each coroutine whose wait is over; those of destroyed or inactive objects end.
 		static void StepRoutines()
 		{
 			foreach (Routine routine in routines.ToArray())
 			{
-				if (routine.owner.destroyed)
+				if (routine.owner.destroyed || !routine.owner.gameObject.activeInHierarchy)
 				{
 					routines.Remove(routine);
 					continue;
 				}
-				if (!routine.owner.gameObject.activeInHierarchy)
-					continue;
 				if (routine.wait is WaitForSeconds && Time.time < routine.resumeAt)
 					continue;
 				Advance(routine);
