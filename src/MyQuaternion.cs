@@ -283,7 +283,7 @@ public class MyQuaternion : MonoBehaviour {
 	
 	public static MyQuaternion RotateTowards(MyQuaternion fromQuarternion, MyQuaternion toQuarternion, float maxDegreesDelta)
 	{
-		float angleToQuarternion = Angle(fromQuarternion, toQuarternion);
+		float angleToQuarternion = Angle(fromQuarternion, toQuarternion) * 2 * Mathf.Rad2Deg;
 		
 		if (angleToQuarternion < maxDegreesDelta)
 			return toQuarternion;

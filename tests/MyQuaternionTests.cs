@@ -40,6 +40,8 @@ public class MyQuaternionTests
 		Near(half, l);
 		Near(half, MyQuaternion.Slerp(id, new MyQuaternion(-turn.x, -turn.y, -turn.z, -turn.w), 0.5f));
 		Near(Quaternion.identity, MyQuaternion.Lerp(id, new MyQuaternion(0, 0, 0, -1), 0.5f));
+		Near(Quaternion.AngleAxis(10, Vector3.up), MyQuaternion.RotateTowards(id, turn, 10));
+		Near((Quaternion)turn, MyQuaternion.RotateTowards(id, turn, 120));
 	}
 
 	[Fact]
