@@ -74,9 +74,9 @@ public class HUD : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		// The layout is computed once, from the resolution at the first frame. If the resolution
-		// changes later, these rects keep their old sizes.
-		if (initialSetup)
+		// The layout is computed at the first frame, and again after APPLY CHANGES has set a new
+		// resolution.
+		if (initialSetup || hasResized)
 		{
 		
 			topLeftButton = new Rect (Screen.height/12, Screen.height*4/12, 20, Screen.height/9);
@@ -88,16 +88,16 @@ public class HUD : MonoBehaviour {
 			botLeftButton = new Rect (Screen.height/12, Screen.height*60/108, 20, Screen.height/9);
 			botLeftButtonBig = new Rect (Screen.height/12, Screen.height*60/108, 30, Screen.height/9);
 		
-			shovelSelected = true;
+			if (initialSetup) shovelSelected = true;
 			
 			// Every rect stored in allHUDRects blocks object placement while the cursor is over
 			// it. A rect added to the HUD without an entry here will not block clicks.
 			allHUDRects[0] = topHUD = new Rect (-5, -5, Screen.width+10, Screen.height/12+10);
 			allHUDRects[1] = leftHUD = new Rect (-5,-5, Screen.height/12+10, Screen.height+10);
-			allHUDRects[2] = rightHUD = new Rect (Screen.width-Screen.height/12+5, -5, Screen.height/6, Screen.height);
+			allHUDRects[2] = rightHUD = new Rect (Screen.width-Screen.height/12-5, -5, Screen.height/6, Screen.height);
 			allHUDRects[3] = botHUD = new Rect (-5, Screen.height-Screen.height/3, Screen.width+10, Screen.height/3+10);
 			
-			allHUDRects[4] = objectHUD = new Rect (Screen.height/6+30, Screen.height*4/12, Screen.width/5, Screen.height/3);
+			allHUDRects[4] = objectHUD = new Rect (Screen.height/12+30, Screen.height*4/12, Screen.width/5, Screen.height/3);
 			allHUDRects[5] = shovelHUD = new Rect(Screen.height/12, Screen.height/6, Screen.height/6, Screen.height/6);
 			allHUDRects[6] = leftButtonsHUD = new Rect(Screen.height/12, Screen.height*4/12, 30, Screen.height/3);
 			
@@ -255,10 +255,14 @@ public class HUD : MonoBehaviour {
 		}
 		else if (trapsSelected)
 		{
+			// The row index is shared, so a row opened in a longer category may lie past this
+			// one's last row. Such a row starts this category at its first.
+			if (indexSelected >= trapIcons.Length) indexSelected = 0;
 			toolbarInt = indexSelected + 6;
 		}
 		else if (powerupsSelected)
 		{
+			if (indexSelected >= powerupIcons.Length) indexSelected = 0;
 			toolbarInt = indexSelected + 8;
 		}
 		else
@@ -477,9 +481,10 @@ public class HUD : MonoBehaviour {
 			if (GUI.Button (new Rect(Screen.width-300, Screen.height-100, 250, 50), "APPLY CHANGES"))
 			{
 				QualitySettings.SetQualityLevel(qualitySetting);
-				// hasResized is set only when the size actually differs, so the editor rescale
-				// runs only after a real change. It must be set before SetResolution, because
-				// Screen.width and Screen.height may already report the new values afterwards.
+				// hasResized is set only when the size actually differs, so the editor rescale and
+				// the rebuild of the HUD rects run only after a real change. It must be set before
+				// SetResolution, because Screen.width and Screen.height may already report the new
+				// values afterwards.
 				if (screenWidth != Screen.width || screenHeight != Screen.height)
 					hasResized = true;
 				Screen.SetResolution(screenWidth, screenHeight, isFullScreen);

@@ -77,9 +77,9 @@ public class MenuScreenHUD : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		// Start runs once, so these rectangles keep the screen height from startup. They are meant
-		// to line up row by row with the SelectionGrid drawn at x 20, y 30, with height
-		// Screen.height - 150.
+		// The controls page calls this again each time it draws, so these rectangles follow the
+		// current screen height. They line up row by row with the SelectionGrid drawn at x 20, y
+		// 30, with height Screen.height - 150.
 		toolbarRects = new Rect[toolbarIcons.Length];
 		for(int i=0; i <toolbarIcons.Length; i++)
 		{
@@ -331,6 +331,8 @@ public class MenuScreenHUD : MonoBehaviour {
 			}
 
 		GUI.Box (new Rect(10,10,150,Screen.height-130), "Tools and Objects");
+		// APPLY CHANGES may have set another height since Start, so the rows are rebuilt here.
+		Start ();
 		// The grid is only used to show icons and keep the selection. Hover and click handling
 		// below tests toolbarRects against the mouse instead.
 		toolbarInt = GUI.SelectionGrid (new Rect(20,30,110,Screen.height-150), toolbarInt, toolbarIcons, 1);

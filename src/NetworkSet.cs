@@ -132,7 +132,7 @@ public class NetworkSet : MonoBehaviour {
 				{
 					for(int i  = 0; i < hostData.Length; i++)																		// then we put it into a for-loop where we can add more GUI buttons depending on the number of games we see
 					{
-						if(GUI.Button(new Rect(Screen.width*3/4, Screen.height/4, Screen.width/4, 80), hostData[i].gameName))		// This can add as many games as allowed
+						if(GUI.Button(new Rect(Screen.width*3/4, Screen.height/4 + i*80, Screen.width/4, 80), hostData[i].gameName))		// This can add as many games as allowed, one under another
 						{
 							// The client loads Level1 immediately after calling Connect, without
 							// waiting for the connection to complete.

@@ -70,9 +70,12 @@ public class Level1Tests
 		string[] side = { "E", "T", "R" }, cards = { "enemiesFront", "trapsFront", "powerupsFront" };
 		string[] infos = { "Skeleton: ", "Bear Trap: ", "Treasure Chest: " };
 		int[] offsets = { 1, 6, 8 };
-		Game.Run(Game.Click("E"), "click 200 350");
-		Assert.Equal(3, HUD.toolbarInt);
-		Game.Run(Game.Click("E"));
+		Game.Run(Game.Click("E"), "click 200 440");
+		Assert.Equal(5, HUD.toolbarInt);
+		// The traps open at their first row, not at the enemies' fifth (10, a power-up)
+		Game.Run("key T", "frames 1");
+		Assert.Equal(6, HUD.toolbarInt);
+		Game.Run("key T");
 		for (int i = 0; i < 3; i++)
 		{
 			Game.Run(Game.Click(side[i]), "click 200 270", "mouse 200 270");
@@ -150,6 +153,9 @@ public class Level1Tests
 		foreach (string option in new[] { "1280x720", "YES", "FANTASTIC", "APPLY CHANGES" })
 			Game.Run(Game.Click(option));
 		Assert.Equal((1280, true, 5, 0.5f), (Screen.width, Screen.fullScreen, QualitySettings.GetQualityLevel(), AudioListener.volume));
+		// The HUD's rects follow the new width: the right border, now at 1215, blocks placing
+		Game.Run("mouse 1250 300");
+		Assert.False(HUD.canPlaceObject);
 		Game.Run(Game.Click("QUIT TO MAIN MENU?"));
 		Assert.Contains("Box ARE YOU SURE (QUIT)?", Game.Screen);
 		Game.Run("click 710 285");

@@ -32,7 +32,7 @@ public class LobbyTests
 		Assert.Equal("Level1", Application.loadedLevelName);
 	}
 
-	// Only a game hosted under this unique name is offered
+	// Only games hosted under this unique name are offered, each with its own button
 	[Fact]
 	public void Join()
 	{
@@ -40,7 +40,9 @@ public class LobbyTests
 		Game.Run("frames 1");
 		Game.Run("host Other Friday", Game.Click("Refresh Hosts"), "frames 1");
 		Assert.DoesNotContain("Button Friday", Game.Screen);
-		Game.Run("host DR_Obtanix_140 Friday", Game.Click("Refresh Hosts"), "frames 1");
+		Game.Run("host DR_Obtanix_140 Friday", "host DR_Obtanix_140 Saturday", Game.Click("Refresh Hosts"), "frames 1");
+		// One button a game, one under another
+		Assert.Equal(new[] { 180f, 260f }, UnityEngine.Host.Drawn.Where(i => i.Text == "Friday" || i.Text == "Saturday").Select(i => i.Rect.y));
 		Game.Run(Game.Click("Friday"));
 		Assert.True(Network.isClient);
 		Assert.Equal("Level1", Application.loadedLevelName);

@@ -62,7 +62,7 @@ public class MenuScreenTests
 		Assert.Single(Host.Objects, o => o.name.EndsWith("(Clone)"));
 	}
 
-	// The options only store their choice until APPLY CHANGES
+	// The options only store their choice until APPLY CHANGES; the controls page follows the new height
 	[Fact]
 	public void OptionsApply()
 	{
@@ -75,6 +75,10 @@ public class MenuScreenTests
 		Game.Run(Game.Click("APPLY CHANGES"));
 		Assert.Equal((1280, 720, true, 5), (Screen.width, Screen.height, Screen.fullScreen, QualitySettings.GetQualityLevel()));
 		Assert.Equal(0.798, AudioListener.volume, 3);
+		// At 960 high the controls rows are 67 tall: y 200 is the barrel's row
+		Game.Run(Game.Click("1280x960"), Game.Click("APPLY CHANGES"));
+		Game.Run(Game.Click("CONTROLS"), "mouse 60 200");
+		Assert.Contains("Box WoodBarrel: Contains a random", Game.Screen);
 	}
 
 	// A one-second idle clip is still playing 1.5 seconds in
