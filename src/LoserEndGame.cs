@@ -5,6 +5,7 @@ public class LoserEndGame : MonoBehaviour {
 
 	public Transform endSpot;
 	bool hasStarted = false;
+	bool hasWaited = false;
 	public bool cutSceneOver = false;
 	
 	void Start()
@@ -15,11 +16,12 @@ public class LoserEndGame : MonoBehaviour {
 	{
 		if(hasStarted == false)
 		{
-			wait();
+			StartCoroutine(wait());
 			hasStarted = true;
 		}
 		
-		while (cutSceneOver == false)
+		// One step a frame, once the two-second wait is over.
+		if (cutSceneOver == false && hasWaited)
 		{
 			float speed = 0.0081f * Time.deltaTime;
 		
@@ -44,6 +46,7 @@ public class LoserEndGame : MonoBehaviour {
 	public IEnumerator wait()
 	{
 		yield return StartCoroutine(Bleep(2.0f));
+		hasWaited = true;
 	}
 	
 	IEnumerator Bleep ( float secs )

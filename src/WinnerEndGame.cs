@@ -11,15 +11,17 @@ public class WinnerEndGame : MonoBehaviour
 	public AudioSource laugh;
 	
 	private bool cutSceneOver = false;
+	private bool hasWaited = false;
 	
 	void Start()
 	{
-		wait(2f);
+		StartCoroutine(wait(2f));
 	}
 		
 	void Update () 
 	{
-		while (!cutSceneOver)
+		// One step a frame, once the two-second wait is over.
+		if (!cutSceneOver && hasWaited)
 		{
 			float stepside = 0.00082f * Time.deltaTime;
 			// Height is not compared; only x and z must match endspot.
@@ -30,10 +32,10 @@ public class WinnerEndGame : MonoBehaviour
 					animation.Play("attack");
 					hit.Play();
 					slash.Play();
-					wait(1);
-					laugh.Play();
+					// The laugh follows a second later.
+					laugh.PlayDelayed(1);
 					cutSceneOver = true;
-					continue;
+					return;
 				}
 			}
 		 	// MoveTowards never overshoots, so position eventually equals endspot exactly, which
@@ -46,6 +48,7 @@ public class WinnerEndGame : MonoBehaviour
 	public IEnumerator wait (float seconds)
 	{
 		yield return StartCoroutine(Bleep(seconds));
+		hasWaited = true;
 	}
 	IEnumerator Bleep (float secs)
 	{

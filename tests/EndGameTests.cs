@@ -71,17 +71,27 @@ public class EndGameTests
 		Assert.Equal("MenuScreen", Application.loadedLevelName);
 	}
 
+	// Two seconds still, then one small step a frame to the end spots; the laugh a second after the hit
 	[Fact]
 	public void WinnerAttacksLoserFalls()
 	{
 		Load(true);
 		GameObject winner = GameObject.Find("Winner"), loser = GameObject.Find("Loser");
-		Rigidbody body = loser.rigidbody;
-		Assert.True(body.isKinematic && !body.useGravity && winner.transform.position.x < -0.5f);
-		Game.Run("frames 1");
 		WinnerEndGame w = winner.GetComponent<WinnerEndGame>();
+		Rigidbody body = loser.rigidbody;
+		Vector3 start = winner.transform.position;
+		Game.Run("frames 110");
+		Assert.True(winner.transform.position == start && loser.transform.position.x == 0.6f && body.isKinematic && !body.useGravity);
+		Game.Run("frames 20");
+		Assert.True(winner.transform.position.x > start.x && winner.animation.IsPlaying("run") && loser.transform.position.x < 0.6f);
+		int frames = 0;
+		while (!w.hit.isPlaying && frames++ < 800)
+			Game.Run("frames 1");
+		Assert.InRange(frames, 700, 740);
 		Assert.Equal(w.endspot.position, winner.transform.position);
-		Assert.True(winner.animation.IsPlaying("attack") && w.hit.isPlaying && w.slash.isPlaying && w.laugh.isPlaying);
+		Assert.True(winner.animation.IsPlaying("attack") && w.slash.isPlaying && !w.laugh.isPlaying);
+		Game.Run("frames 60");
+		Assert.True(w.laugh.isPlaying && !w.hit.isPlaying);
 		Assert.Equal(loser.GetComponent<LoserEndGame>().endSpot.position.x, loser.transform.position.x);
 		Assert.True(loser.animation.IsPlaying("die") && body.useGravity && !body.isKinematic);
 	}

@@ -71,13 +71,19 @@ namespace UnityEngine
 
 		public bool isPlaying
 		{
-			get { return Time.time - startedAt < 1f; }
+			get { return Time.time >= startedAt && Time.time - startedAt < 1f; }
 		}
 
 		public void Play()
 		{
 			startedAt = Time.time;
 			Debug.Log("sound: " + name);
+		}
+
+		public void PlayDelayed(float delay)
+		{
+			startedAt = Time.time + delay;
+			Debug.Log("sound: " + name + " after " + delay + " s");
 		}
 	}
 

@@ -224,7 +224,8 @@ namespace UnityEngine
 				routine.resumeAt = Time.time + w.seconds;
 		}
 
-		// Steps each coroutine whose wait is over; those of destroyed or inactive objects end.
+		// Steps each coroutine whose wait (seconds, or another coroutine) is over; those of destroyed
+		// or inactive objects end.
 		static void StepRoutines()
 		{
 			foreach (Routine routine in routines.ToArray())
@@ -234,7 +235,7 @@ namespace UnityEngine
 					routines.Remove(routine);
 					continue;
 				}
-				if (routine.wait is WaitForSeconds && Time.time < routine.resumeAt)
+				if (routine.wait is WaitForSeconds && Time.time < routine.resumeAt || routine.wait is Coroutine inner && !inner.done)
 					continue;
 				Advance(routine);
 				if (routine.handle.done)
