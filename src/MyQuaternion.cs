@@ -4,7 +4,7 @@ using UnityEngine;
 /// The components are stored in x, y, z, w order, matching UnityEngine.Quaternion, so the explicit
 /// casts copy them across one to one.
 /// </summary>
-public class MyQuaternion : MonoBehaviour {
+public class MyQuaternion {
 
 	public float x;
 	public float y;
@@ -26,6 +26,8 @@ public class MyQuaternion : MonoBehaviour {
 	public void ToAngleAxis(out float angle, out Vector3 axis)
 	{
 		angle = Mathf.Acos(w) * 2 * Mathf.Rad2Deg;
+		// No turn has no axis of its own, and the division below would give NaN: x serves.
+		if (angle == 0) { axis = Vector3.right; return; }
 		
 		axis.x = x / Mathf.Sin(angle * Mathf.Deg2Rad / 2);
 		axis.y = y / Mathf.Sin(angle * Mathf.Deg2Rad / 2);

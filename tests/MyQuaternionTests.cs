@@ -18,6 +18,11 @@ public class MyQuaternionTests
 		MyQuaternion.AngleAxis(60, Vector3.up).ToAngleAxis(out float angle, out Vector3 axis);
 		Assert.Equal(60, angle, 3);
 		Assert.True(Vector3.Distance(Vector3.up, axis) < 1e-4f);
+		// No turn: angle 0 about a real axis; and what the factories make is a plain value, never null
+		MyQuaternion id = new MyQuaternion(0, 0, 0, 1);
+		id.ToAngleAxis(out angle, out axis);
+		Assert.Equal((0f, Vector3.right), (angle, axis));
+		Assert.False(id == null);
 		// the code applies X, then Y, then Z (Unity: Z, X, Y)
 		MyQuaternion m = MyQuaternion.Euler(30, 40, 50);
 		Quaternion q = Quaternion.AngleAxis(50, Vector3.forward) * Quaternion.AngleAxis(40, Vector3.up) * Quaternion.AngleAxis(30, Vector3.right);

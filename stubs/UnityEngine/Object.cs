@@ -17,10 +17,11 @@ namespace UnityEngine
 			set { objectName = value; }
 		}
 
-		// Unity's null rule: a destroyed object equals null and is false.
+		// Unity's null rule: a destroyed object, or a component made with new that no game object
+		// holds, equals null and is false.
 		static bool IsNull(Object o)
 		{
-			return ReferenceEquals(o, null) || o.destroyed;
+			return ReferenceEquals(o, null) || o.destroyed || o is Component c && ReferenceEquals(c.gameObject, null);
 		}
 
 		public static bool operator ==(Object a, Object b)
