@@ -74,6 +74,37 @@ public static partial class Levels
 		DirtAndStone atlas = Add<DirtAndStone>(Make("DirtAndStone", Vector3.zero));
 		atlas.AllCubeTextures = Art("dirtTexture", "stoneTexture");
 		atlas.TextureAtlas = Art("TextureAtlas");
+
+		// As the client, the floor that the server's CreateWorld Network.Instantiates arrives once
+		// this side's level runs: here, in its first frame.
+		if (Network.isClient)
+		{
+			ServerFloor floor = Add<ServerFloor>(Make("ServerFloor", Vector3.zero));
+			floor.dirt = world.prefab.gameObject;
+			floor.dirt2 = world.prefab1.gameObject;
+		}
+	}
+
+	// The server's floor: both copies, with gaps at the spawns; the border and every other block
+	// Dirt, the rest Dirt2.
+	class ServerFloor : MonoBehaviour
+	{
+		public GameObject dirt, dirt2;
+
+		void Update()
+		{
+			bool even = true;
+			for (int x = 0; x < 25; x++)
+				for (int z = 0; z < 25; z++)
+					if (x % 24 != 0 || z < 11 || z > 13)
+					{
+						GameObject block = even || x % 24 == 0 || z % 24 == 0 ? dirt : dirt2;
+						Host.RemoteInstantiate(block, new Vector3(2 * x + 0.5f, 0, 2 * z + 0.5f));
+						Host.RemoteInstantiate(block, new Vector3(2 * x + 0.5f - 86.66f, 0, 2 * z + 0.5f));
+						even = !even;
+					}
+			Destroy(gameObject);
+		}
 	}
 
 	// A floor block: a 2-unit box with its grid position.

@@ -135,8 +135,8 @@ public static class Commands
 				Application.platform = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), words[1]);
 				break;
 			case "screen":
-				output.WriteLine(string.Format(CultureInfo.InvariantCulture, "Screen {0}x{1} full screen {2} quality {3} volume {4:0.##}",
-					Screen.width, Screen.height, Screen.fullScreen, QualitySettings.GetQualityLevel(), AudioListener.volume));
+				output.WriteLine(string.Format(CultureInfo.InvariantCulture, "Screen {0}x{1} full screen {2} quality {3} volume {4:0.##} fog {5}",
+					Screen.width, Screen.height, Screen.fullScreen, QualitySettings.GetQualityLevel(), AudioListener.volume, RenderSettings.fog));
 				foreach (ScreenItem item in Host.Drawn)
 					output.WriteLine(item.Kind + " " + item.Rect + " " + item.Text.Replace("\n", "\\n"));
 				break;

@@ -160,8 +160,8 @@ public class AI : MonoBehaviour {
 						
 						break;
 					case State.Chasing :
-						//play audio while chasing
-						if (gameObject.audio != null) 
+						//play audio while chasing, from its start to its end
+						if (gameObject.audio != null && !gameObject.audio.isPlaying) 
 						{
 							gameObject.audio.Play ();
 						}

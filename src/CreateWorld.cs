@@ -129,6 +129,9 @@ public class CreateWorld : MonoBehaviour {
             bool isEven = true; /// this bool is for making the design mode world more bumpy
             
             // instantiate the floor blocks, leaving gaps at the spawn areas (0,11-13) and (24,11-13)
+            // Only the server instantiates them: Network.Instantiate builds each block on the
+            // client too, so blocks from both sides would stand twice in every cell. Both sides
+            // mark the grid.
             
             for (int y = 0; y < 2; y = y+2) {
                 for (int x = 0; x < 25; x++) {
@@ -145,9 +148,9 @@ public class CreateWorld : MonoBehaviour {
                                                 if (isEven || x==0 || z==0 || x==24 || z==24) {
                                                     // Blocks sit 2 units apart: x = 24 gives 24 + 24 +
                                                     // 0.5 = 48.5.
-                                                    Network.Instantiate(prefab, new Vector3(x + x*1+0.5f, y, z + z*1+0.5f), Quaternion.identity, 0);
+                                                    if(Network.isServer) Network.Instantiate(prefab, new Vector3(x + x*1+0.5f, y, z + z*1+0.5f), Quaternion.identity, 0);
                                                     // Mirror copy: x = 0 gives 0.5 - 86.66 = -86.16.
-                                                    Network.Instantiate(prefab, new Vector3(x + x*1+0.5f + ServerDesCamPos, y, z + z*1+0.5f), Quaternion.identity, 0);
+                                                    if(Network.isServer) Network.Instantiate(prefab, new Vector3(x + x*1+0.5f + ServerDesCamPos, y, z + z*1+0.5f), Quaternion.identity, 0);
                                                     //"flag" this area as a spot a mine should not be placed
                                                     if(Network.isServer)
                                                         Grid.grid[x,z] = true;
@@ -156,8 +159,8 @@ public class CreateWorld : MonoBehaviour {
                                                     isEven = !isEven;
                                                 }
                                                 else {
-                                                    Network.Instantiate(prefab1, new Vector3(x + x*1+0.5f, y, z + z*1+0.5f), Quaternion.identity, 0);
-                                                    Network.Instantiate(prefab1, new Vector3(x + x*1+0.5f + ServerDesCamPos, y, z + z*1+0.5f), Quaternion.identity, 0);
+                                                    if(Network.isServer) Network.Instantiate(prefab1, new Vector3(x + x*1+0.5f, y, z + z*1+0.5f), Quaternion.identity, 0);
+                                                    if(Network.isServer) Network.Instantiate(prefab1, new Vector3(x + x*1+0.5f + ServerDesCamPos, y, z + z*1+0.5f), Quaternion.identity, 0);
                                                     //"flag" this area as a spot a mine should not be placed
                                                     if(Network.isServer)
                                                         Grid.grid[x,z] = true;

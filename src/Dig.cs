@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Linq;
 
 public class Dig : MonoBehaviour {
 
@@ -48,8 +49,8 @@ public class Dig : MonoBehaviour {
 			else if (clickedGameObjects.Count > 0){
 				
 				// Releasing the button digs every selected block. The list may hold nulls, and the
-				// same block more than once, so each entry is null-checked.
-				foreach(var obj in clickedGameObjects){
+				// same block more than once, so each block is taken once and null-checked.
+				foreach(var obj in clickedGameObjects.Distinct()){
 					if (obj != null)
 					{
 						if(obj.name == "Dirt(Clone)" || obj.name == "Dirt2(Clone)")
@@ -167,9 +168,9 @@ public class Dig : MonoBehaviour {
 		
 		for (int i = 0; i < objects.Length; i++) {
 			var curDistance = Vector3.Distance(pos, objects[i].transform.position);
-			if (curDistance < distance) {
+			if (curDistance < distance && (objects[i].gameObject.name == "Dirt(Clone)" || objects[i].gameObject.name == "Dirt2(Clone)")) {
 				distance = curDistance;
-				if(objects[i].gameObject.name == "Dirt(Clone)" || objects[i].gameObject.name == "Dirt2(Clone)") closest = objects[i].gameObject;
+				closest = objects[i].gameObject;
 			}
 		}
 		return closest;

@@ -77,8 +77,9 @@ public class MainCharacter : MonoBehaviour {
 				hasSetTag = true;
 			}
 		}
-		// Skipped at zero health so neither ratio divides by zero.
-		if (health != 0 && AI.curHealth!=0){
+		// Skipped at zero health or below, so neither ratio divides by zero nor gives a negative
+		// width.
+		if (health > 0 && AI.curHealth!=0){
 			barRect = new Rect (10, 25f, (Screen.width * 0.4f - 10f) / ((float)MAX_HEALTH / health), 20f);
 			AIRect = new Rect (Screen.width * 0.55f + 10f, 25f, (Screen.width * 0.4f - 10f) / (AI.fullHealth / AI.curHealth), 20f);
 		}
@@ -175,14 +176,14 @@ public class MainCharacter : MonoBehaviour {
 
 	/// <summary>
 	/// Spawns a networked box at the player's position, holds the trapped flag for 3 seconds, then
-	/// removes the first box found by its clone name.
+	/// removes that box.
 	/// </summary>
 	System.Collections.IEnumerator TrapPlayer(){
-		Network.Instantiate(InvisibleBox, transform.position,Quaternion.identity, 0);
+		GameObject box = (GameObject) Network.Instantiate(InvisibleBox, transform.position,Quaternion.identity, 0);
 		isTrapped = true;
 		yield return new WaitForSeconds(3);
 		isTrapped = false;
-		Network.Destroy (GameObject.Find("InvisibleBox(Clone)").networkView.viewID);
+		Network.Destroy (box.networkView.viewID);
 	}
 
 	void OnGUI () {
@@ -194,7 +195,7 @@ public class MainCharacter : MonoBehaviour {
 		else{
 			GUI.Box (new Rect(Screen.width/2, 2, 60f, 20f), minutes+ ": " + seconds);
 		}
-		if (!SwitchScript.strategyMode & health!=0) {
+		if (!SwitchScript.strategyMode & health > 0) {
 			GUI.Box (new Rect (10,25f, Screen.width * 0.4f - 10f, 20f), string.Empty);
 			GUI.Box (barRect, healthBarImage);
 			GUI.Box (barRect, health + "/" + MAX_HEALTH);

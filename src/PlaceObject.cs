@@ -49,7 +49,8 @@ public class PlaceObject : MonoBehaviour {
 		{
 
 			// This is if the player clicks down on the mouse and the canPlaceObject() function returns true - then it goes to build the object
-			if(Input.GetMouseButtonDown(0) && HUD.canPlaceObject)
+			// A click in the frame the selection changes goes to the branch below, which makes the new hover object first
+			if(Input.GetMouseButtonDown(0) && HUD.canPlaceObject && selectedObject == HUD.toolbarInt - 1)
 			{
 				// The clone is looked up by name. This relies on exactly one object in the scene
 				// having the hover clone's name.

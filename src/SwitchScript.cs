@@ -81,8 +81,7 @@ public class SwitchScript : MonoBehaviour {
 			if(strategyCam.camera != null) {
 				strategyCam.GetComponent<AudioListener>().enabled = strategyMode;
 				strategyCam.camera.enabled = strategyMode;		
-				// The RPG block below runs after this one and sets fog back on whenever rpgCam has
-				// a camera.
+				// The RPG block below runs after this one and turns fog on again in RPG mode.
 				RenderSettings.fog = false;
 				HUD.shovelSelected = false;
 				HUD.dunrunModeSelected = false;
@@ -101,7 +100,7 @@ public class SwitchScript : MonoBehaviour {
 			if(rpgCam.camera != null) {
 				rpgCam.GetComponent<AudioListener>().enabled = !strategyMode;
 				rpgCam.camera.enabled = !strategyMode;
-				RenderSettings.fog = true;
+				RenderSettings.fog = !strategyMode;
 			}
 		}
 	}	

@@ -7,7 +7,7 @@ public class Level1Tests
 	static GameObject[] Named(string name) { return Host.Objects.Where(o => o.name == name).ToArray(); }
 	static bool[] Open { get { return new[] { HUD.enemiesSelected, HUD.trapsSelected, HUD.powerupsSelected }; } }
 
-	// Each role: one player at its spawn, 619 blocks a copy with gaps and Dirt border, Grid marked, design mode
+	// Each role: one player at its spawn, 619 blocks a copy, one a cell (the client's from the server), with gaps and Dirt border, Grid marked, design mode
 	[Fact]
 	public void Start()
 	{

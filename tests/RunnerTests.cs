@@ -32,7 +32,7 @@ public class RunnerTests : IDisposable
 		Game.Run(Card);
 	}
 
-	// Job 1: the card swaps to runner mode; Escape and the button swap back, each with its sound.
+	// Job 1: the card swaps to runner mode, with fog; Escape and the button swap back, without, each with its sound.
 	[Fact]
 	public void CardSwapsModes()
 	{
@@ -41,7 +41,7 @@ public class RunnerTests : IDisposable
 		Assert.True(!SwitchScript.strategyMode && Cam.activeSelf && Cam.camera.enabled && Cam.GetComponent<AudioListener>().enabled);
 		Assert.True(!design.activeSelf && !design.camera.enabled && RenderSettings.fog && HUD.toolbarInt == -1);
 		Game.Run("key Escape");
-		Assert.True(SwitchScript.strategyMode && design.activeSelf && design.camera.enabled && design.GetComponent<AudioListener>().enabled);
+		Assert.True(SwitchScript.strategyMode && design.activeSelf && design.camera.enabled && design.GetComponent<AudioListener>().enabled && !RenderSettings.fog);
 		Assert.True(!Cam.activeSelf && !Cam.camera.enabled);
 		Game.Run(Card);
 		Game.Run(Game.Click("ESCAPE to DesignMode"));
@@ -122,6 +122,8 @@ public class RunnerTests : IDisposable
 		Assert.True(demon.animation.IsPlaying("idle") && e.animation.IsPlaying("run") && e.transform.position.x > 44.5f);
 		Game.Run("frames 60");
 		Assert.True(e.animation.IsPlaying("attack") && ai.weapon.collider.enabled && Health == 96);
+		// The chase sound played once through, not restarted each frame
+		Assert.Equal(1, Count("sound: AttackingSkeleton(Clone)"));
 		Game.Run(Hit);
 		Assert.True(ai.health == 15 && Game.Screen.Contains("Box Enemy: 15/20"));
 		for (int i = 0; i < 3; i++)
