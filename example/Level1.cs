@@ -100,7 +100,7 @@ public static partial class Levels
 					{
 						GameObject block = even || x % 24 == 0 || z % 24 == 0 ? dirt : dirt2;
 						Host.RemoteInstantiate(block, new Vector3(2 * x + 0.5f, 0, 2 * z + 0.5f));
-						Host.RemoteInstantiate(block, new Vector3(2 * x + 0.5f - 86.66f, 0, 2 * z + 0.5f));
+						Host.RemoteInstantiate(block, new Vector3(2 * x + 0.5f + CreateWorld.ServerDesCamPos, 0, 2 * z + 0.5f));
 						even = !even;
 					}
 			Destroy(gameObject);
