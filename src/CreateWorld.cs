@@ -134,8 +134,8 @@ public class CreateWorld : MonoBehaviour {
             // mark the grid.
             
             for (int y = 0; y < 2; y = y+2) {
-                for (int x = 0; x < 25; x++) {
-                    for (int z = 0; z < 25; z++) {
+                for (int x = 0; x < Grid.GRIDSIZE; x++) {
+                    for (int z = 0; z < Grid.GRIDSIZE; z++) {
                         // Skips six cells, z 11 to 13 on the x = 0 and x = 24 edges.
                         if (x!=0||z!=12) {
                             if (x!=0||z!=11) {

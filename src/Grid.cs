@@ -91,7 +91,7 @@ public class Grid : MonoBehaviour {
 		runCounter = GRIDSIZE * GRIDSIZE;
 		openList = new List<Vector2>();
 		
-		currentNode = new Vector2((int)xStart, (int)zStart);
+		currentNode = new Vector2(xStart, zStart);
 		openList.Add (currentNode);
 		if (isPathOpen()) {
 			grid[x,z] = true;
