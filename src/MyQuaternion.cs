@@ -184,7 +184,7 @@ public class MyQuaternion {
 	{
 		MyQuaternion quaternion = new MyQuaternion(0, 0, 0, 0);
 
-		double angle;
+		float angle;
 		float[] buffer = new float[4];
 		
 		float scale0;
@@ -217,11 +217,11 @@ public class MyQuaternion {
 		{
 			angle = Mathf.Acos(cosom);
 			
-			scale0 = Mathf.Sin((float)angle);
+			scale0 = Mathf.Sin(angle);
 			// scale1 weights the from rotation and scale0 weights the target. The names are
 			// crossed relative to t.
-			scale1 = Mathf.Sin(((1.0f - t) * (float)angle)) / scale0;
-			scale0 = Mathf.Sin((t * (float)angle)) / scale0;
+			scale1 = Mathf.Sin(((1.0f - t) * angle)) / scale0;
+			scale0 = Mathf.Sin((t * angle)) / scale0;
 		}
 		else
 		{
@@ -299,7 +299,7 @@ public class MyQuaternion {
 	/// </summary>
 	public static MyQuaternion Inverse(MyQuaternion rotation)
 	{
-		float rotationNormalized = rotation.x * rotation.x +
+		float lengthSquared = rotation.x * rotation.x +
 									rotation.y * rotation.y +
 									rotation.z * rotation.z +
 									rotation.w * rotation.w;
@@ -308,10 +308,10 @@ public class MyQuaternion {
 		rotation.y = -rotation.y;
 		rotation.z = -rotation.z;
 		
-		rotation.x /= rotationNormalized;
-		rotation.y /= rotationNormalized;
-		rotation.z /= rotationNormalized;
-		rotation.w /= rotationNormalized;
+		rotation.x /= lengthSquared;
+		rotation.y /= lengthSquared;
+		rotation.z /= lengthSquared;
+		rotation.w /= lengthSquared;
 		
 		return rotation;
 	}
