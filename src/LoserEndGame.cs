@@ -45,11 +45,11 @@ public class LoserEndGame : MonoBehaviour {
 	
 	public IEnumerator wait()
 	{
-		yield return StartCoroutine(Bleep(2.0f));
+		yield return StartCoroutine(Delay(2.0f));
 		hasWaited = true;
 	}
 	
-	IEnumerator Bleep ( float secs )
+	IEnumerator Delay ( float secs )
 	{
 		yield return new WaitForSeconds(secs);
 	}

@@ -23,7 +23,7 @@ public class WinnerEndGame : MonoBehaviour
 		// One step a frame, once the two-second wait is over.
 		if (!cutSceneOver && hasWaited)
 		{
-			float stepside = 0.00082f * Time.deltaTime;
+			float stepSize = 0.00082f * Time.deltaTime;
 			// Height is not compared; only x and z must match endspot.
 			if(gameObject.transform.position.x == endspot.position.x)
 			{
@@ -40,17 +40,17 @@ public class WinnerEndGame : MonoBehaviour
 			}
 		 	// MoveTowards never overshoots, so position eventually equals endspot exactly, which
 		 	// the exact equality checks above rely on.
-		 	gameObject.transform.position = Vector3.MoveTowards(gameObject.transform.position, endspot.position, stepside);
+		 	gameObject.transform.position = Vector3.MoveTowards(gameObject.transform.position, endspot.position, stepSize);
 			animation.Play("run");
 		}
 
 	}
 	public IEnumerator wait (float seconds)
 	{
-		yield return StartCoroutine(Bleep(seconds));
+		yield return StartCoroutine(Delay(seconds));
 		hasWaited = true;
 	}
-	IEnumerator Bleep (float secs)
+	IEnumerator Delay (float secs)
 	{
 		yield return new WaitForSeconds(secs);
 	}

@@ -22,10 +22,10 @@ public class flicker : MonoBehaviour {
 	
 	void Start () {
 	flameLight = GetComponent<Light>();
-		StartCoroutine(YourFunction()); // call as required
+		StartCoroutine(Flicker()); // call as required
 	}
 	
-	IEnumerator YourFunction() {
+	IEnumerator Flicker() {
 	// Loops until the coroutine stops, which happens when this object is disabled or destroyed.
 	while(true) {
 		
