@@ -32,7 +32,7 @@ public class RunnerTests : IDisposable
 		Game.Run(Card);
 	}
 
-	// Job 1: the card swaps to runner mode, with fog; Escape and the button swap back, without, each with its sound.
+	// The card swaps to runner mode, with fog; Escape and the button swap back, without, each with its sound.
 	[Fact]
 	public void CardSwapsModes()
 	{
@@ -49,7 +49,7 @@ public class RunnerTests : IDisposable
 		Assert.Equal(4, Count("sound: SwitchScript"));
 	}
 
-	// Job 2: the model follows the camera, W runs, a click attacks with the spear on, the HUD shows; no attack in design mode.
+	// The model follows the camera, W runs, a click attacks with the spear on, the HUD shows; no attack in design mode.
 	[Fact]
 	public void RunnerWalksAndAttacks()
 	{
@@ -68,7 +68,7 @@ public class RunnerTests : IDisposable
 		Assert.True(!CreateWorld.attacking && !Player.animation.IsPlaying("attack") && Count("sound: slash") == 1);
 	}
 
-	// Job 3: chest, barrel and bomb; the bear trap holds the player 3 s; each enemy weapon; breathing below 30, again each second.
+	// Chest, barrel and bomb; the bear trap holds the player 3 s; each enemy weapon; breathing below 30, again each second.
 	[Fact]
 	public void PickupsTrapsAndWeapons()
 	{
@@ -93,7 +93,7 @@ public class RunnerTests : IDisposable
 		Assert.Equal(106.55f, Player.GetComponent<MainCharacter>().barRect.width, 1);
 	}
 
-	// Job 4: at 0 health: death count, refill, spawn point, design mode; the card is locked until the rez time.
+	// At 0 health: death count, refill, spawn point, design mode; the card is locked until the rez time.
 	[Fact]
 	public void DeathLocksRunnerUntilRez()
 	{
@@ -111,7 +111,7 @@ public class RunnerTests : IDisposable
 		Assert.True(!SwitchScript.strategyMode && HUD.canRez);
 	}
 
-	// Job 5: an opponent's enemy idles out of range, chases along the corridor, attacks, dies to spear hits and pays once.
+	// An opponent's enemy idles out of range, chases along the corridor, attacks, dies to spear hits and pays once.
 	[Fact]
 	public void OpponentEnemyFightsAndDies()
 	{
@@ -136,7 +136,7 @@ public class RunnerTests : IDisposable
 		Assert.True(GameObject.Find("AttackingSkeleton(Clone)") == null && MainCharacter.getPlayerMoney() == 1150);
 	}
 
-	// Job 5: an own enemy chases the opponent's player with its weapon off; OnReceiveState makes it die in place.
+	// An own enemy chases the opponent's player with its weapon off; OnReceiveState makes it die in place.
 	[Fact]
 	public void OwnEnemyTargetsOpponent()
 	{
@@ -156,7 +156,7 @@ public class RunnerTests : IDisposable
 		Assert.True(e && e.transform.position == spot);
 	}
 
-	// Job 6: touching the goal loads EndGame, the winner set by this player's tag, in both roles.
+	// Touching the goal loads EndGame, the winner set by this player's tag, in both roles.
 	[Theory]
 	[InlineData(true)]
 	[InlineData(false)]
