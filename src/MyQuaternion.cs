@@ -55,12 +55,12 @@ public class MyQuaternion {
 	/// </summary>
 	public void setLookRotation(Vector3 view, Vector3 up)
 	{
-		Vector3 vector = Vector3.Cross(up, view);
-		w = Mathf.Sqrt(1.0f + vector.x + up.y + view.z) * 0.5f;
-		float num = 1.0f / (4.0f * w);
-		x = (up.z - view.y) * num;
-		y = (view.x - vector.z) * num;
-		z = (vector.y - up.x) * num;
+		Vector3 right = Vector3.Cross(up, view);
+		w = Mathf.Sqrt(1.0f + right.x + up.y + view.z) * 0.5f;
+		float scale = 1.0f / (4.0f * w);
+		x = (up.z - view.y) * scale;
+		y = (view.x - right.z) * scale;
+		z = (right.y - up.x) * scale;
 	}
 	
 	public void setLookRotation(Vector3 view)
@@ -159,13 +159,13 @@ public class MyQuaternion {
 
 	public static MyQuaternion LookRotation(Vector3 forward, Vector3 upwards)
 	{
-		Vector3 vector = Vector3.Cross(upwards, forward);
+		Vector3 right = Vector3.Cross(upwards, forward);
 		MyQuaternion quaternion = new MyQuaternion(0, 0, 0, 0);
-		quaternion.w = Mathf.Sqrt(1.0f + vector.x + upwards.y + forward.z) * 0.5f;
-		float num = 1.0f / (4.0f * quaternion.w);
-		quaternion.x = (upwards.z - forward.y) * num;
-		quaternion.y = (forward.x - vector.z) * num;
-		quaternion.z = (vector.y - upwards.x) * num;
+		quaternion.w = Mathf.Sqrt(1.0f + right.x + upwards.y + forward.z) * 0.5f;
+		float scale = 1.0f / (4.0f * quaternion.w);
+		quaternion.x = (upwards.z - forward.y) * scale;
+		quaternion.y = (forward.x - right.z) * scale;
+		quaternion.z = (right.y - upwards.x) * scale;
 		return quaternion;
 	}
 	
